@@ -711,8 +711,8 @@ public class GUISkript : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Opens the gallery and lists the PNGs in persistentDataPath, starting on the last file in the
-	/// list.
+	/// Opens the gallery and lists the PNGs in persistentDataPath by name, starting on the newest
+	/// shot, whose counter is the highest.
 	/// </summary>
 	void NacitatScreenshoty()
 	{
@@ -724,6 +724,7 @@ public class GUISkript : MonoBehaviour
 		DirectoryInfo Subor = new DirectoryInfo(Application.persistentDataPath);
 		
 		Screenshoty = Subor.GetFiles("*.png");
+		System.Array.Sort(Screenshoty, (a, b) => string.CompareOrdinal(a.Name, b.Name)); // podla mena, v ktorom je poradove cislo
 		
 		AktualnyScreenShot = Screenshoty.Length -1; // aktualny sa najprv nacita najnovsi screenshot
 		
