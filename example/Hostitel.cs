@@ -8,7 +8,7 @@ using UnityEngine;
 
 public static class Hostitel
 {
-	public const string Prikazy = "Commands: tap X Y, swipe left|right, drag DY, back, send METHOD [ARG], pause, resume, wait SECONDS, rotate";
+	const string Prikazy = "Commands: tap X Y, swipe left|right, drag DY, back, send METHOD [ARG], pause, resume, wait SECONDS, rotate";
 	
 	public static GameObject Hlavny;
 	public static GameObject FocusObjekt;

@@ -82,7 +82,7 @@ public class PraceTesty : IDisposable
 	
 	void JeSnimka(int cislo, int pocet)
 	{
-		Assert.Contains("DrawTexture SolverenAR_" + cislo.ToString("00000") + ".png", Vystup);
+		Assert.Contains("DrawTexture " + Path.GetFileName(Subor(cislo)), Vystup);
 		Assert.Contains("Label \"" + cislo + " / " + pocet + "\"", Vystup);
 	}
 	

@@ -138,7 +138,8 @@ namespace UnityEngine
 	}
 	
 	/// <summary>
-	/// Reads a file:// URL; yielded in a coroutine it resumes on the next frame.
+	/// Reads a file:// URL; yielded in a coroutine it resumes on the next frame. The loaded
+	/// texture is named after the file, so that what was drawn tells which picture it was.
 	/// </summary>
 	public class WWW
 	{
