@@ -95,7 +95,7 @@ public static class Hostitel
 	}
 	
 	// jedna snimka s dotykom; y je od hornej hrany ako pri prikazoch, Unity ho dostane zdola
-	static void Dotyk(TouchPhase faza, float x, float y, float dx, float dy)
+	public static void Dotyk(TouchPhase faza, float x, float y, float dx, float dy)
 	{
 		Touch dotyk = new Touch();
 		dotyk.phase = faza;

@@ -319,11 +319,7 @@ public class PraceTesty : IDisposable
 		V("send onKeyUp 27");
 		for(int i = 0 ; i < 60 && !Motor.Zariadenie.Any(z => z.StartsWith("toast")) ; i++)
 		{
-			Touch dotyk = new Touch();
-			dotyk.phase = TouchPhase.Ended;
-			dotyk.position = new Vector2(x, 50);
-			Input.dotyk = dotyk;
-			Motor.Snimka();
+			Hostitel.Dotyk(TouchPhase.Ended, x, 750, 0, 0);
 		}
 	}
 	
