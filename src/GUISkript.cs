@@ -146,6 +146,7 @@ public class GUISkript : MonoBehaviour
 				else
 				{
 					AktualnaObrazovka = 1; // back to main menu
+					Focus.gameObject.SetActive(true);
 				}
 			}
 			else // 1
@@ -273,6 +274,7 @@ public class GUISkript : MonoBehaviour
 					else
 					{
 						AktualnaObrazovka = 1;
+						Focus.gameObject.SetActive(true);
 					}
 					
 				}
@@ -317,6 +319,7 @@ public class GUISkript : MonoBehaviour
 			if(GUI.Button(RectSpat,TlacitkoSpat, blankStyle))
 			{
 				AktualnaObrazovka = 1;
+				Focus.gameObject.SetActive(true);
 			}
 			
 			Tlacitka = TlacitkaObrGaleria;

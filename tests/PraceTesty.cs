@@ -123,7 +123,21 @@ public class PraceTesty : IDisposable
 			Assert.False(Hostitel.FocusObjekt.activeSelf);
 			V("back");
 			JeMenu();
+			Assert.True(Hostitel.FocusObjekt.activeSelf);
 		}
+		
+		// z galerie tlacidlom spat, z konca navodu cez licenciu
+		Klepni("Button Galeria");
+		Klepni("Button Spat");
+		Assert.True(Hostitel.FocusObjekt.activeSelf);
+		Klepni("Button Pomoc");
+		V("swipe left");
+		V("swipe left");
+		V("swipe left");
+		V("tap 240 400");
+		Klepni("Button \"Back\"");
+		JeMenu();
+		Assert.True(Hostitel.FocusObjekt.activeSelf);
 		Assert.Contains("* quit", V("back"));
 	}
 	
