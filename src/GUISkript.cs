@@ -721,6 +721,7 @@ public class GUISkript : MonoBehaviour
 	{
 		AktualnaObrazovka = 0;
 		
+		Destroy(AktualnyScreenshotTextura); // uvolnime predchadzajucu texturu
 		AktualnyScreenshotTextura = null;
 		
 		// nacitame subor screenshotov podla zlozky v asset
@@ -740,6 +741,7 @@ public class GUISkript : MonoBehaviour
 	
 	IEnumerator NacitajScreenshot()
 	{
+		Destroy(AktualnyScreenshotTextura); // uvolnime predchadzajucu texturu
 		AktualnyScreenshotTextura = null;
 		
 		WWW SubornaTexturu = new WWW("file://" + Screenshoty[AktualnyScreenShot].FullName);
@@ -754,6 +756,8 @@ public class GUISkript : MonoBehaviour
 		//Do textury nacitame aktualny screenshot
        
 		SubornaTexturu.LoadImageIntoTexture(AktualnyScreenshotTextura);
+		
+		SubornaTexturu.Dispose();
 	
 	}
 	

@@ -273,11 +273,13 @@ public class PraceTesty : IDisposable
 		}
 		Klepni("Button Galeria");
 		JeSnimka(5, 5);
+		int textury = Motor.Textury.Count;
 		foreach((string prikaz, int cislo) in new[] { ("swipe left", 5), ("swipe right", 4), ("swipe right", 3), ("swipe right", 2), ("swipe right", 1), ("swipe right", 1), ("swipe left", 2) })
 		{
 			V(prikaz);
 			JeSnimka(cislo, 5);
 		}
+		Assert.Equal(textury, Motor.Textury.Count);
 		Klepni("Button Spat");
 		JeMenu();
 	}
@@ -301,9 +303,11 @@ public class PraceTesty : IDisposable
 		Odfot();
 		Odfot();
 		Klepni("Button Galeria");
+		int textury = Motor.Textury.Count;
 		Klepni("Button Zmazat");
 		Assert.False(File.Exists(Subor(2)));
 		JeSnimka(1, 1);
+		Assert.Equal(textury, Motor.Textury.Count);
 		Klepni("Button Zmazat");
 		Assert.Contains("Label \"No screenshots\"", Vystup);
 		Assert.Empty(Directory.GetFiles(Priecinok, "*.png"));

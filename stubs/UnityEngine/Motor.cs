@@ -14,6 +14,7 @@ namespace UnityEngine
 		public static readonly List<string> Vykreslene = new List<string>(); // co nakreslila posledna snimka
 		public static readonly List<string> Zariadenie = new List<string>(); // zvuky, toasty, aktivity, koniec
 		public static bool Ukoncene;
+		public static readonly HashSet<Texture2D> Textury = new HashSet<Texture2D>(); // textury, ktore nikto nezmazal
 		
 		internal static readonly List<GameObject> Objekty = new List<GameObject>();
 		static readonly List<Korutina> Korutiny = new List<Korutina>();
@@ -36,6 +37,7 @@ namespace UnityEngine
 			Korutiny.Clear();
 			Vykreslene.Clear();
 			Zariadenie.Clear();
+			Textury.Clear();
 			Ukoncene = false;
 			CisloSnimky = 0;
 			Pohyb = false;

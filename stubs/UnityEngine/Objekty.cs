@@ -12,6 +12,9 @@ namespace UnityEngine
 	public class Object
 	{
 		public string name;
+		
+		// textura tu nema pamat zariadenia, len sa vyradi zo zivych
+		public static void Destroy(Object objekt) { Motor.Textury.Remove(objekt as Texture2D); }
 	}
 	
 	public class GameObject : Object
@@ -128,6 +131,7 @@ namespace UnityEngine
 		{
 			this.width = width;
 			this.height = height;
+			Motor.Textury.Add(this);
 		}
 	}
 	
@@ -141,10 +145,10 @@ namespace UnityEngine
 	/// Reads a file:// URL; yielded in a coroutine it resumes on the next frame. The loaded
 	/// texture is named after the file, so that what was drawn tells which picture it was.
 	/// </summary>
-	public class WWW
+	public class WWW : System.IDisposable
 	{
 		readonly string cesta;
-		readonly byte[] data;
+		byte[] data;
 		
 		public WWW(string url)
 		{
@@ -159,5 +163,7 @@ namespace UnityEngine
 			textura.height = obrazok.Height;
 			textura.name = Path.GetFileName(cesta);
 		}
+		
+		public void Dispose() { data = null; }
 	}
 }
