@@ -617,15 +617,15 @@ public class GUISkript : MonoBehaviour
 		}
 		else
 		{
-			// After release the list coasts and slows down; friction is 80% of the speed but at
-			// least 300 per second.
+			// After release the list coasts and slows down, either way alike; friction is 80% of
+			// the speed, and 300 per second below a speed of 300.
 			if(Mathf.Abs(RychlostScrollovania) > 0)
 			{
 				scrollPoz.y += RychlostScrollovania * Time.deltaTime;
 				
-				float SilaTrenia = RychlostScrollovania * 0.8f;
+				float SilaTrenia = Mathf.Abs(RychlostScrollovania) * 0.8f;
 				
-				if(RychlostScrollovania < 300)
+				if(Mathf.Abs(RychlostScrollovania) < 300)
 				{
 					SilaTrenia = 300;
 				}
