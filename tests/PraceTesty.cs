@@ -126,10 +126,7 @@ public class PraceTesty : IDisposable
 			Assert.True(Hostitel.FocusObjekt.activeSelf);
 		}
 		
-		// z galerie tlacidlom spat, z konca navodu cez licenciu
-		Klepni("Button Galeria");
-		Klepni("Button Spat");
-		Assert.True(Hostitel.FocusObjekt.activeSelf);
+		// z konca navodu cez licenciu
 		Klepni("Button Pomoc");
 		V("swipe left");
 		V("swipe left");
@@ -267,6 +264,7 @@ public class PraceTesty : IDisposable
 		Assert.Contains("Label \"No screenshots\"", Klepni("Button Galeria"));
 		Klepni("Button Spat");
 		JeMenu();
+		Assert.True(Hostitel.FocusObjekt.activeSelf);
 		for(int i = 0 ; i < 5 ; i++)
 		{
 			Odfot();
