@@ -375,12 +375,12 @@ public class GUISkript : MonoBehaviour
 		// nadpis
 		GUI.color = Color.black;
 		
-		GUIStyle NadploszkaStyle = new GUIStyle();
+		GUIStyle HlavnyNadpisStyle = new GUIStyle();
 		
-		NadploszkaStyle.fontSize = 28 * ZvacsiFont;
-		NadploszkaStyle.alignment = TextAnchor.MiddleCenter;
+		HlavnyNadpisStyle.fontSize = 28 * ZvacsiFont;
+		HlavnyNadpisStyle.alignment = TextAnchor.MiddleCenter;
 		
-		GUILayout.Label ("Meet the SOLVEREN Android",NadploszkaStyle,GUILayout.Width(Screen.width*0.8f)); //nadpis
+		GUILayout.Label ("Meet the SOLVEREN Android",HlavnyNadpisStyle,GUILayout.Width(Screen.width*0.8f)); //nadpis
 		
 		GUILayout.Space(Screen.height * 0.02f);
 		
