@@ -653,8 +653,6 @@ public class GUISkript : MonoBehaviour
 	{
 		GUI.skin.font = fNormal;
 		
-		GUIStyle NadpisStyle = new GUIStyle();
-		
 		GUI.skin.label.fontSize = 16 * ZvacsiFont;
 		
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
